@@ -121,9 +121,9 @@ namespace Mbox2Nsf
                     AddItemToArrMboxCollection("Browse", OFD_IncrMigration.FileNames);
 
                     string pth = string.Empty;
-                    // txtadd3 shows the folder of the first selected file, trailing backslash
+                    // txtadd3 shows the folder of the first selected file, trailing separator
                     // included.
-                    int LastBackS = arrMboxCollection[0].ToString().LastIndexOf('\\');
+                    int LastBackS = arrMboxCollection[0].ToString().LastIndexOf(Path.DirectorySeparatorChar);
                     if (LastBackS != -1)
                     {
                         pth = arrMboxCollection[0].ToString().Substring(0, LastBackS + 1);
@@ -153,7 +153,7 @@ namespace Mbox2Nsf
                 // folder is created as soon as it is picked.
                 string MKDT = System.DateTime.Now.ToString("dd-MM-yyyy HH-mm-ss");
                 string path = folderBrowserDialog1.SelectedPath;
-                path = path + @"\DAT_MKD_NSF_" + MKDT;
+                path = path + Path.DirectorySeparatorChar + "DAT_MKD_NSF_" + MKDT;
                 System.IO.DirectoryInfo di = System.IO.Directory.CreateDirectory(path);
                 txtadd2.Text = path;
 
@@ -409,7 +409,7 @@ namespace Mbox2Nsf
                             break;
                         }
                         frmName = string.Empty;
-                        int pos = arrMboxCollection[i].ToString().LastIndexOf('\\');
+                        int pos = arrMboxCollection[i].ToString().LastIndexOf(Path.DirectorySeparatorChar);
                         if (pos != -1)
                         {
                             frmName = arrMboxCollection[i].ToString().Substring(pos + 1);
@@ -429,8 +429,8 @@ namespace Mbox2Nsf
 
                             // Output names come from the MBOX file name without extension, e.g.
                             // "C:\mail\inbox.mbox" gives "<output>/inbox-Mbox2NSF-output.nsf";
-                            // when the path has no backslash frmName stays empty and the file is
-                            // just "-Mbox2NSF-output.nsf".
+                            // when the path has no directory separator frmName stays empty and the
+                            // file is just "-Mbox2NSF-output.nsf".
                             appname = txtadd2.Text + @"/" + frmName + @"-Dominodb.nsf";
                             string fileName = txtadd2.Text + @"/" + frmName + "-Mbox2NSF-output.nsf";
                             // The template is opened by a path relative to the Notes data
