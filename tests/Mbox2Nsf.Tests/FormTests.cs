@@ -136,6 +136,7 @@ namespace Mbox2Nsf.Tests
             string[] sentDocuments = Documents(Path.Combine(folder, "out", output[1]));
             Assert.Contains("    Subject: Sent copy\n", Assert.Single(sentDocuments));
             Assert.Contains("Folder sent: document 1\n", sentDocuments[0]);
+            Assert.Equal("sent.mbox : 1 message converted", ((Label)Field("labelStatusMessage")).Text);
         }
 
         [Fact]
