@@ -32,6 +32,10 @@ namespace Mbox2Nsf
         /// </summary>
         bool blnFlgKeyRegistered;
         bool bCancelFlg;
+        /// <summary>
+        /// Set when a file or message could not be converted; OnClear resets it.
+        /// </summary>
+        bool bErrorFlg;
         Thread ThrdCurrent;
         string FName;
 
@@ -461,6 +465,8 @@ namespace Mbox2Nsf
                             }
                             catch
                             {
+                                bErrorFlg = true;
+                                fStream.Close();
                             }
 
                             dbEf = null;
@@ -471,6 +477,7 @@ namespace Mbox2Nsf
                         {
                             nName = "Notes Not Installed: " + "This System Does not Support Lotus Notes" + "\n" + "Please Install Lotus Notes Client and Try Again!!!";
                             System.Windows.Forms.DialogResult result = TopMostMessageBox.Show(nName, strDialogHeader, MessageBoxButtons.OK);
+                            bErrorFlg = true;
                             break;
                         }
                     }
@@ -488,8 +495,8 @@ namespace Mbox2Nsf
                 }
                 #region completion message
 
-                // The output path and the cancel flag must be read before OnClear, because OnClear
-                // empties txtadd2 and resets bCancelFlg to false.
+                // The output path and the cancel and error flags must be read before OnClear,
+                // because OnClear empties txtadd2 and resets both flags to false.
                 string strPath2 = txtadd2.Text;
 
                 string strMsg;
@@ -498,6 +505,8 @@ namespace Mbox2Nsf
                 {
                     strMsg = "Conversion stopped by the user.";
                 }
+                else if (bErrorFlg)
+                { strMsg = "Some MBOX files or messages could not be converted."; }
                 else
                 { strMsg = "MBOX files converted to NSF successfully."; }
                 strMsg += "\nOutput Location: " + txtadd2.Text.Trim();
@@ -590,16 +599,16 @@ namespace Mbox2Nsf
                             string tmpFolder = System.IO.Path.GetTempPath();
                             // Temp names depend only on MessageCount, which restarts for every
                             // file, so each file reuses the same names; both temp files are
-                            // deleted once the document is saved.
+                            // deleted once the message is done, saved or not.
                             string mailMsgPath = tmpFolder + @"RALRETROTemp" + MessageCount.ToString() + ".msg";
+                            string eLocation = tmpFolder + @"RALRETROTemp" + MessageCount.ToString() + ".html";
                             // The message is written as MSG, reloaded and rendered to HTML; the
                             // HTML file then becomes the text/html MIME body of the Notes
                             // document.
-                            objMessage.Save(mailMsgPath, SaveOptions.DefaultMsgUnicode);
                             try
                             {
+                                objMessage.Save(mailMsgPath, SaveOptions.DefaultMsgUnicode);
                                 MailMessage mailMsg = MailMessage.Load(mailMsgPath);
-                                string eLocation = tmpFolder + @"RALRETROTemp" + MessageCount.ToString() + ".html";
                                 mailMsg.Save(eLocation, SaveOptions.DefaultHtml);
                                 if (System.IO.File.Exists(eLocation))
                                 {
@@ -635,7 +644,9 @@ namespace Mbox2Nsf
                                                 File.Delete(attachmentPath);
                                             }
                                             catch
-                                            { }
+                                            {
+                                                bErrorFlg = true;
+                                            }
 
                                         }
                                     }
@@ -644,16 +655,22 @@ namespace Mbox2Nsf
                                     // not exist yet, so the first message of a file creates it.
                                     oDocument.PutInFolder(strCurrentFolder, true);
                                     oStream.Close();
-                                    File.Delete(eLocation);
-                                    File.Delete(mailMsgPath);
                                 }
                             }
                             catch
-                            { }
+                            {
+                                bErrorFlg = true;
+                            }
+                            finally
+                            {
+                                File.Delete(eLocation);
+                                File.Delete(mailMsgPath);
+                            }
                         }
                     }
                     catch
                     {
+                        bErrorFlg = true;
                     }
                     try
                     {
@@ -661,12 +678,14 @@ namespace Mbox2Nsf
                     }
                     catch
                     {
+                        bErrorFlg = true;
                         mailMessageObj = objMStorageReader.ReadNextMessage();
                     }
                 }
             }
             catch
             {
+                bErrorFlg = true;
             }
         }
 
@@ -1526,6 +1545,7 @@ namespace Mbox2Nsf
                     cmdAddToList.Enabled = true;
                     btnselectoutputfolder.Enabled = true;
                     bCancelFlg = false;
+                    bErrorFlg = false;
                 }
                 else
                 {
@@ -1750,9 +1770,9 @@ namespace Mbox2Nsf
                     int itmpcnt = 1;
                     foreach (string fileIns in Directory.GetFiles(txtadd1.Text.Trim(), "*.*", SearchOption.AllDirectories))
                     {
-                        // Folder selection takes .mbox and .pst files at any depth, unlike the
-                        // list built by AddItemToArrMboxCollection.
-                        if (fileIns.ToLower().EndsWith(".mbox") || fileIns.ToLower().EndsWith(".pst"))
+                        // Folder selection takes .mbox files at any depth, unlike the list built
+                        // by AddItemToArrMboxCollection.
+                        if (fileIns.ToLower().EndsWith(".mbox"))
                         {
                             arrMboxCollection.Add(fileIns);
                             tmpPPF_DescriptionForCombo = new PPF_FileDetail();

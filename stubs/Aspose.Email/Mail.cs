@@ -67,13 +67,21 @@ namespace Aspose.Email.Mail
                     body.Attachments.Add(attachment.FileName, attachment.Data);
                 }
                 MimeMessage message = new MimeMessage();
-                message.From.AddRange(InternetAddressList.Parse(msg.GetEmailSenderRfc822Format()));
-                message.To.AddRange(InternetAddressList.Parse(msg.GetEmailRecipientsRfc822Format(RecipientType.To)));
+                message.From.AddRange(Addresses(msg.GetEmailSenderRfc822Format()));
+                message.To.AddRange(Addresses(msg.GetEmailRecipientsRfc822Format(RecipientType.To)));
                 message.Subject = msg.Subject;
                 message.Date = msg.SentOn ?? message.Date;
                 message.Body = body.ToMessageBody();
                 return new MailMessage(message);
             }
+        }
+
+        /// <summary>
+        /// A message without sender or recipients has an empty list there.
+        /// </summary>
+        static InternetAddressList Addresses(string text)
+        {
+            return InternetAddressList.TryParse(text, out InternetAddressList list) ? list : new InternetAddressList();
         }
 
         /// <summary>

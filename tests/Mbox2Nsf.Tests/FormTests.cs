@@ -140,6 +140,18 @@ namespace Mbox2Nsf.Tests
         }
 
         [Fact]
+        public void ConvertingKeepsAMessageWithoutSenderAndReportsAFileThatFails()
+        {
+            string inbox = WriteMbox("inbox.mbox", PlainMessage.Replace("From: \"Alice\" <alice@example.com>\n", ""));
+
+            string[] output = Convert(inbox, Path.Combine(folder, "removed.mbox"));
+
+            Assert.Contains("    From: \n", Assert.Single(Documents(Path.Combine(folder, "out", output[0]))));
+            Assert.Contains(closedDialogs, dialog => "Some MBOX files or messages could not be converted.\nOutput Location: " + Path.Combine(folder, "out") ==
+                (string)dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(dialog));
+        }
+
+        [Fact]
         public void DemoModeConvertsOnly25MessagesAFile()
         {
             string mbox = WriteMbox("big.mbox", string.Concat(Enumerable.Repeat(PlainMessage, 26)));
