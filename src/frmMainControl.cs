@@ -402,8 +402,8 @@ namespace Mbox2Nsf
 
                 // Each MBOX file gets its own NSF next to the others in the output location; a
                 // failure while opening or creating the databases shows the Notes message and
-                // stops all remaining files, while a failure inside the reading only skips that
-                // file.
+                // stops all remaining files, while a failure in opening or reading the MBOX file
+                // only skips that file.
                 for (int i = 0; i < arrMboxCollection.Count; i++)
                 {
                     try
@@ -452,10 +452,11 @@ namespace Mbox2Nsf
 
                             string dirPath = txtadd2.Text;
 
-                            FileStream fStream = new FileStream(arrMboxCollection[i].ToString(), FileMode.Open, FileAccess.Read);
+                            FileStream fStream = null;
                             MboxrdStorageReader objMStorageReader = null;
                             try
                             {
+                                fStream = new FileStream(arrMboxCollection[i].ToString(), FileMode.Open, FileAccess.Read);
                                 objMStorageReader = new MboxrdStorageReader(fStream, false);
                                 // Saving type 10 is the only branch of ReadFolderStructure that
                                 // writes Notes documents; the base file name becomes the Notes
@@ -466,7 +467,8 @@ namespace Mbox2Nsf
                             catch
                             {
                                 bErrorFlg = true;
-                                fStream.Close();
+                                if (fStream != null)
+                                    fStream.Close();
                             }
 
                             dbEf = null;

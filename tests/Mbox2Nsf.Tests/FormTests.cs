@@ -144,7 +144,7 @@ namespace Mbox2Nsf.Tests
         {
             string inbox = WriteMbox("inbox.mbox", PlainMessage.Replace("From: \"Alice\" <alice@example.com>\n", ""));
 
-            string[] output = Convert(inbox, Path.Combine(folder, "removed.mbox"));
+            string[] output = Convert(Path.Combine(folder, "removed.mbox"), inbox);
 
             Assert.Contains("    From: \n", Assert.Single(Documents(Path.Combine(folder, "out", output[0]))));
             Assert.Contains(closedDialogs, dialog => "Some MBOX files or messages could not be converted.\nOutput Location: " + Path.Combine(folder, "out") ==
