@@ -1357,7 +1357,7 @@ namespace Mbox2Nsf
             this.btnSelectFolder.TabIndex = 98;
             this.btnSelectFolder.Text = "Select Folder";
             this.btnSelectFolder.UseVisualStyleBackColor = false;
-            this.btnSelectFolder.Click += new EventHandler(this.Resize_Start);
+            this.btnSelectFolder.Click += new EventHandler(this.btnSelectFolder_Click);
             // 
             // cmdAddToList
             // 
@@ -1758,12 +1758,12 @@ namespace Mbox2Nsf
         }
         #endregion
 
-        private void Resize_Start(object sender, EventArgs e)
+        private void btnSelectFolder_Click(object sender, EventArgs e)
         {
             try
             {
                 ArrayList tmpArrayList = new ArrayList();
-                PPF_FileDetail tmpPPF_DescriptionForCombo = null;
+                PPF_FileDetail fileDetail = null;
                 if (folderBrowserDialog1.ShowDialog() == DialogResult.OK)
                 {
                     txtadd3.Text = folderBrowserDialog1.SelectedPath;
@@ -1777,10 +1777,10 @@ namespace Mbox2Nsf
                         if (fileIns.ToLower().EndsWith(".mbox"))
                         {
                             arrMboxCollection.Add(fileIns);
-                            tmpPPF_DescriptionForCombo = new PPF_FileDetail();
-                            tmpPPF_DescriptionForCombo.FileName = fileIns.ToString();
+                            fileDetail = new PPF_FileDetail();
+                            fileDetail.FileName = fileIns;
                             itmpcnt++;
-                            tmpArrayList.Add(tmpPPF_DescriptionForCombo);
+                            tmpArrayList.Add(fileDetail);
                         }
                     }
                     if (arrMboxCollection.Count != 0)
