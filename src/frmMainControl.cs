@@ -359,9 +359,9 @@ namespace Mbox2Nsf
         ArrayList GetOldPathArrayList()
         {
             ArrayList myAL = new ArrayList();
-            PPF_FileDetail myu = new PPF_FileDetail();
-            myu.FileName = string.Empty;
-            myAL.Add(myu);
+            PPF_FileDetail fileDetail = new PPF_FileDetail();
+            fileDetail.FileName = string.Empty;
+            myAL.Add(fileDetail);
 
             return myAL;
         }
@@ -371,8 +371,8 @@ namespace Mbox2Nsf
             try
             {
                 string strNotesVersion = string.Empty;
-                string frmName = string.Empty;
-                string nName = string.Empty;
+                string mboxName = string.Empty;
+                string strNotesMessage = string.Empty;
                 try
                 {
                     ShowTotal(-1);
@@ -394,8 +394,8 @@ namespace Mbox2Nsf
                 }
                 catch
                 {
-                    nName = "Notes Not Installed: " + "This System Does not Support Lotus Notes" + "\n" + "Please Install Lotus Notes Client and Try Again!!!";
-                    System.Windows.Forms.DialogResult result = TopMostMessageBox.Show(nName, strDialogHeader, MessageBoxButtons.OK);
+                    strNotesMessage = "Notes Not Installed: " + "This System Does not Support Lotus Notes" + "\n" + "Please Install Lotus Notes Client and Try Again!!!";
+                    System.Windows.Forms.DialogResult result = TopMostMessageBox.Show(strNotesMessage, strDialogHeader, MessageBoxButtons.OK);
                     OnClear();
                     return;
                 }
@@ -412,16 +412,16 @@ namespace Mbox2Nsf
                         {
                             break;
                         }
-                        frmName = string.Empty;
+                        mboxName = string.Empty;
                         int pos = arrMboxCollection[i].ToString().LastIndexOf(Path.DirectorySeparatorChar);
                         if (pos != -1)
                         {
-                            frmName = arrMboxCollection[i].ToString().Substring(pos + 1);
-                            sCurrentFileName = frmName;
-                            pos = frmName.LastIndexOf('.');
+                            mboxName = arrMboxCollection[i].ToString().Substring(pos + 1);
+                            sCurrentFileName = mboxName;
+                            pos = mboxName.LastIndexOf('.');
                             if (pos != -1)
                             {
-                                frmName = frmName.Substring(0, pos);
+                                mboxName = mboxName.Substring(0, pos);
                             }
                         }
 
@@ -433,10 +433,10 @@ namespace Mbox2Nsf
 
                             // Output names come from the MBOX file name without extension, e.g.
                             // "C:\mail\inbox.mbox" gives "<output>/inbox-Mbox2NSF-output.nsf";
-                            // when the path has no directory separator frmName stays empty and the
+                            // when the path has no directory separator mboxName stays empty and the
                             // file is just "-Mbox2NSF-output.nsf".
-                            appname = txtadd2.Text + @"/" + frmName + @"-Dominodb.nsf";
-                            string fileName = txtadd2.Text + @"/" + frmName + "-Mbox2NSF-output.nsf";
+                            appname = txtadd2.Text + @"/" + mboxName + @"-Dominodb.nsf";
+                            string fileName = txtadd2.Text + @"/" + mboxName + "-Mbox2NSF-output.nsf";
                             // The template is opened by a path relative to the Notes data
                             // directory, named from the version digits, e.g. "Release 9.0.1"
                             // becomes "9.0" and then "90", giving "RALRETRO_PowerBrowser/90.nsf";
@@ -461,7 +461,7 @@ namespace Mbox2Nsf
                                 // Saving type 10 is the only branch of ReadFolderStructure that
                                 // writes Notes documents; the base file name becomes the Notes
                                 // folder every message is put in.
-                                ReadFolderStructure(10, objMStorageReader, null, dirPath, arrMboxCollection[i].ToString(), frmName);
+                                ReadFolderStructure(10, objMStorageReader, null, dirPath, arrMboxCollection[i].ToString(), mboxName);
                                 objMStorageReader.Dispose();
                             }
                             catch
@@ -477,8 +477,8 @@ namespace Mbox2Nsf
                         }
                         catch
                         {
-                            nName = "Notes Not Installed: " + "This System Does not Support Lotus Notes" + "\n" + "Please Install Lotus Notes Client and Try Again!!!";
-                            System.Windows.Forms.DialogResult result = TopMostMessageBox.Show(nName, strDialogHeader, MessageBoxButtons.OK);
+                            strNotesMessage = "Notes Not Installed: " + "This System Does not Support Lotus Notes" + "\n" + "Please Install Lotus Notes Client and Try Again!!!";
+                            System.Windows.Forms.DialogResult result = TopMostMessageBox.Show(strNotesMessage, strDialogHeader, MessageBoxButtons.OK);
                             bErrorFlg = true;
                             break;
                         }
@@ -591,11 +591,11 @@ namespace Mbox2Nsf
 
                         // The message goes through MAPI and the interpreter for its message class
                         // to get a normalised MailMessage back.
-                        MapiMessage mMessage_x2 = MapiMessage.FromMailMessage(mailMessageObj);
+                        MapiMessage mapiMessage = MapiMessage.FromMailMessage(mailMessageObj);
 
-                        MailMessageInterpretor objInterpretor = MailMessageInterpretorFactory.Instance.GetIntepretor(mMessage_x2.MessageClass);
+                        MailMessageInterpretor objInterpretor = MailMessageInterpretorFactory.Instance.GetIntepretor(mapiMessage.MessageClass);
                         // Get equivalent MailMessage object
-                        MailMessage objMessage = objInterpretor.Interpret(mMessage_x2);
+                        MailMessage objMessage = objInterpretor.Interpret(mapiMessage);
                         if (iSavingType == 10)
                         {
                             string tmpFolder = System.IO.Path.GetTempPath();
@@ -1559,18 +1559,18 @@ namespace Mbox2Nsf
             { }
 
         }
-        private string getImageName(string xyrfile)
+        private string getImageName(string sFileName)
         {
             // Splits on "/" only, e.g. "a/b/c.jpg" gives "c.jpg"; text without "/" comes back
             // unchanged.
-            int pos = xyrfile.LastIndexOf(@"/");
+            int pos = sFileName.LastIndexOf(@"/");
             if (pos != -1)
             {
-                string sub = xyrfile.Substring(pos + 1, xyrfile.Length - pos - 1);
+                string sub = sFileName.Substring(pos + 1, sFileName.Length - pos - 1);
                 return sub;
             }
             else
-                return xyrfile;
+                return sFileName;
         }
 
         /// <summary>
@@ -1592,11 +1592,11 @@ namespace Mbox2Nsf
             else
                 return sFileName;
         }
-        private string ConvertTitleCase(string FolderN1)
+        private string ConvertTitleCase(string folderName)
         {
             // Lower-casing first is needed because ToTitleCase leaves all-capital words alone,
             // e.g. "INBOX" would stay "INBOX" but "inbox" gives "Inbox".
-            string pr = System.Globalization.CultureInfo.CurrentCulture.TextInfo.ToTitleCase(FolderN1.ToLower());
+            string pr = System.Globalization.CultureInfo.CurrentCulture.TextInfo.ToTitleCase(folderName.ToLower());
             return pr;
         }
         private void OkBtn_Click(object sender, EventArgs e)
