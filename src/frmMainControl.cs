@@ -108,7 +108,7 @@ namespace Mbox2Nsf
         }
 
         #region WEBSITE BUTTONS
-        private void btnBuyNow_Click(object sender, EventArgs e) => System.Diagnostics.Process.Start("https://www.converter-vendor.example/software-tools/mbox-to-nsf-converter/");
+        private void btnBuyNow_Click(object sender, EventArgs e) => Process.Start("https://www.converter-vendor.example/software-tools/mbox-to-nsf-converter/");
         #endregion
 
         #region BUTTON ADD TO LIST
@@ -158,7 +158,7 @@ namespace Mbox2Nsf
                 string MKDT = System.DateTime.Now.ToString("dd-MM-yyyy HH-mm-ss");
                 string path = folderBrowserDialog1.SelectedPath;
                 path = path + Path.DirectorySeparatorChar + "DAT_MKD_NSF_" + MKDT;
-                System.IO.DirectoryInfo di = System.IO.Directory.CreateDirectory(path);
+                Directory.CreateDirectory(path);
                 txtadd2.Text = path;
 
                 CfName = "NSF Only - MIME";
@@ -206,12 +206,12 @@ namespace Mbox2Nsf
         #region SOFTWARE INFO BUTTON
         private void PiStopInfo_Click(object sender, EventArgs e)
         {
-            Process proc = Process.Start("https://www.converter-vendor.example/software-tools/mbox-to-nsf-converter/");
+            Process.Start("https://www.converter-vendor.example/software-tools/mbox-to-nsf-converter/");
         }
 
         private void soft_webs_Click(object sender, EventArgs e)
         {
-            Process proc = System.Diagnostics.Process.Start("https://www.converter-vendor.example/software-tools/mbox-to-nsf-converter/");
+            Process.Start("https://www.converter-vendor.example/software-tools/mbox-to-nsf-converter/");
         }
         #endregion
 
@@ -395,7 +395,7 @@ namespace Mbox2Nsf
                 catch
                 {
                     strNotesMessage = "Notes Not Installed: " + "This System Does not Support Lotus Notes" + "\n" + "Please Install Lotus Notes Client and Try Again!!!";
-                    System.Windows.Forms.DialogResult result = TopMostMessageBox.Show(strNotesMessage, strDialogHeader, MessageBoxButtons.OK);
+                    TopMostMessageBox.Show(strNotesMessage, strDialogHeader, MessageBoxButtons.OK);
                     OnClear();
                     return;
                 }
@@ -478,7 +478,7 @@ namespace Mbox2Nsf
                         catch
                         {
                             strNotesMessage = "Notes Not Installed: " + "This System Does not Support Lotus Notes" + "\n" + "Please Install Lotus Notes Client and Try Again!!!";
-                            System.Windows.Forms.DialogResult result = TopMostMessageBox.Show(strNotesMessage, strDialogHeader, MessageBoxButtons.OK);
+                            TopMostMessageBox.Show(strNotesMessage, strDialogHeader, MessageBoxButtons.OK);
                             bErrorFlg = true;
                             break;
                         }
@@ -518,23 +518,23 @@ namespace Mbox2Nsf
 
 
 
-                System.Windows.Forms.DialogResult result1 = TopMostMessageBox.Show(strMsg, strDialogHeader);
+                TopMostMessageBox.Show(strMsg, strDialogHeader);
                 // blnFlgKeyRegistered is true in demo mode, so the demo notice is shown only for
                 // unregistered copies.
                 if (blnFlgKeyRegistered)
                 {
                     strMsg = "This demo version converts only the first 25 messages of each file.\nPlease buy the full version to convert all messages.";
-                    System.Windows.Forms.DialogResult result2 = TopMostMessageBox.Show(strMsg, strDialogHeader);
+                    TopMostMessageBox.Show(strMsg, strDialogHeader);
                 }
 
                 // Finally Open the Folder.
                 if (Directory.Exists(strPath2))
                 {
-                    System.Diagnostics.Process prc1 = System.Diagnostics.Process.Start("explorer.exe", strPath2);
+                    Process.Start("explorer.exe", strPath2);
                 }
                 try
                 {
-                    System.Diagnostics.Process prc2 = System.Diagnostics.Process.Start(getRootPath(txtadd2.Text.Trim()));
+                    Process.Start(getRootPath(txtadd2.Text.Trim()));
                 }
                 catch
                 {
@@ -543,7 +543,7 @@ namespace Mbox2Nsf
             }
             catch (Exception exp)
             {
-                System.Windows.Forms.DialogResult result = System.Windows.Forms.MessageBox.Show(exp.Message);
+                MessageBox.Show(exp.Message);
                 OnClear();
             }
         }
@@ -619,15 +619,14 @@ namespace Mbox2Nsf
 
                                     Domino.NotesStream oStream = dsmSession.CreateStream();
                                     Domino.NotesDocument oDocument = dbNew.CreateDocument();
-                                    Domino.NotesItem itm = oDocument.ReplaceItemValue("Form", "Memo");
+                                    oDocument.ReplaceItemValue("Form", "Memo");
 
                                     Domino.NotesMIMEEntity mimeBody = oDocument.CreateMIMEEntity("Body");
-                                    bool z = mimeBody.CreateHeader("Subject").SetHeaderVal(sub);
-                                    Domino.NotesMIMEHeader mh = mimeBody.CreateHeader("SendTo");
-                                    bool m = mh.SetHeaderVal(objMessage.To.ToString());
-                                    bool n = mimeBody.CreateHeader("From").SetHeaderVal(sd);
-                                    Domino.NotesItem itm1 = oDocument.ReplaceItemValue("PostedDate", objMessage.Date);
-                                    bool i = oStream.Open(eLocation, "");
+                                    mimeBody.CreateHeader("Subject").SetHeaderVal(sub);
+                                    mimeBody.CreateHeader("SendTo").SetHeaderVal(objMessage.To.ToString());
+                                    mimeBody.CreateHeader("From").SetHeaderVal(sd);
+                                    oDocument.ReplaceItemValue("PostedDate", objMessage.Date);
+                                    oStream.Open(eLocation, "");
                                     mimeBody.SetContentFromBytes(oStream, "text/html", default(Domino.MIME_ENCODING));
                                     dsmSession.ConvertMime = true;
                                     Domino.NotesRichTextItem richText = oDocument.CreateRichTextItem("Attachments");
@@ -642,7 +641,7 @@ namespace Mbox2Nsf
                                                 // right after it is embedded.
                                                 string attachmentPath = tmpFolder + Path.GetFileName(attachment.Name.Replace("Unknown", ""));
                                                 attachment.Save(attachmentPath);
-                                                Domino.NotesEmbeddedObject objNotesEmbeddedObject = richText.EmbedObject(Domino.EMBED_TYPE.EMBED_ATTACHMENT, "", attachmentPath, "Attachments");
+                                                richText.EmbedObject(Domino.EMBED_TYPE.EMBED_ATTACHMENT, "", attachmentPath, "Attachments");
                                                 File.Delete(attachmentPath);
                                             }
                                             catch
@@ -652,7 +651,7 @@ namespace Mbox2Nsf
 
                                         }
                                     }
-                                    bool save = oDocument.Save(true, true, false);
+                                    oDocument.Save(true, true, false);
                                     // The second argument lets Notes create the folder if it does
                                     // not exist yet, so the first message of a file creates it.
                                     oDocument.PutInFolder(strCurrentFolder, true);
@@ -1444,7 +1443,7 @@ namespace Mbox2Nsf
                 else
                 {
                     ShowTotalDelegate d = new ShowTotalDelegate(ShowTotal);
-                    object o = this.Invoke(d, new object[] { Total });
+                    this.Invoke(d, new object[] { Total });
                 }
             }
             catch
@@ -1489,7 +1488,6 @@ namespace Mbox2Nsf
 
         private void rdoFormat_Click(object sender, EventArgs e)
         {
-            bool nsfSelected = rdoNsf.Checked;
         }
 
         private void Common()
@@ -1552,7 +1550,7 @@ namespace Mbox2Nsf
                 else
                 {
                     SetByTextDelegate d = new SetByTextDelegate(OnClear);
-                    object o = this.Invoke(d);
+                    this.Invoke(d);
                 }
             }
             catch
@@ -1566,8 +1564,7 @@ namespace Mbox2Nsf
             int pos = sFileName.LastIndexOf(@"/");
             if (pos != -1)
             {
-                string sub = sFileName.Substring(pos + 1, sFileName.Length - pos - 1);
-                return sub;
+                return sFileName.Substring(pos + 1, sFileName.Length - pos - 1);
             }
             else
                 return sFileName;
@@ -1585,9 +1582,7 @@ namespace Mbox2Nsf
             int pos = sFileName.LastIndexOf(@"/");
             if (pos != -1)
             {
-                string sub = sFileName.Substring(0, pos);
-
-                return sub;
+                return sFileName.Substring(0, pos);
             }
             else
                 return sFileName;
@@ -1596,8 +1591,7 @@ namespace Mbox2Nsf
         {
             // Lower-casing first is needed because ToTitleCase leaves all-capital words alone,
             // e.g. "INBOX" would stay "INBOX" but "inbox" gives "Inbox".
-            string pr = System.Globalization.CultureInfo.CurrentCulture.TextInfo.ToTitleCase(folderName.ToLower());
-            return pr;
+            return System.Globalization.CultureInfo.CurrentCulture.TextInfo.ToTitleCase(folderName.ToLower());
         }
         private void OkBtn_Click(object sender, EventArgs e)
         {
@@ -1625,7 +1619,7 @@ namespace Mbox2Nsf
             // names contain the text checked below.
             if (result == DialogResult.Yes)
             {
-                Process proc = Process.Start("https://www.converter-vendor.example/");
+                Process.Start("https://www.converter-vendor.example/");
                 foreach (Process p in Process.GetProcesses())
                 {
                     string str = p.ProcessName.ToLower();
@@ -1643,17 +1637,17 @@ namespace Mbox2Nsf
 
         private void picboxabout_Click(object sender, EventArgs e)
         {
-            DialogResult result = new About().ShowDialog();
+            new About().ShowDialog();
         }
 
         private void picboxwebsite1_Click(object sender, EventArgs e)
         {
-            Process proc = Process.Start("https://www.converter-vendor.example/software-tools/mbox-to-nsf-converter/");
+            Process.Start("https://www.converter-vendor.example/software-tools/mbox-to-nsf-converter/");
         }
 
         private void picboxsupport_Click(object sender, EventArgs e)
         {
-            Process proc = Process.Start("https://www.converter-vendor.example/support/");
+            Process.Start("https://www.converter-vendor.example/support/");
         }
 
         private void picboxregister_Click(object sender, EventArgs e)
