@@ -627,7 +627,7 @@ namespace Mbox2Nsf
                                     mimeBody.CreateHeader("From").SetHeaderVal(sd);
                                     oDocument.ReplaceItemValue("PostedDate", objMessage.Date);
                                     oStream.Open(eLocation, "");
-                                    mimeBody.SetContentFromBytes(oStream, "text/html", default(Domino.MIME_ENCODING));
+                                    mimeBody.SetContentFromBytes(oStream, "text/html", Domino.MIME_ENCODING.ENC_NONE);
                                     dsmSession.ConvertMime = true;
                                     Domino.NotesRichTextItem richText = oDocument.CreateRichTextItem("Attachments");
                                     {
@@ -697,7 +697,7 @@ namespace Mbox2Nsf
         {
             try
             {
-                PersonalStorage pst = PersonalStorage.Create(txtadd2.Text.Trim(), default(FileFormatVersion));
+                PersonalStorage pst = PersonalStorage.Create(txtadd2.Text.Trim(), FileFormatVersion.Unicode);
                 pst.Store.ChangeDisplayName(FName);
                 ArrayList defaultFolders = new ArrayList();
                 defaultFolders.Add("Inbox");
@@ -722,16 +722,16 @@ namespace Mbox2Nsf
                         string rootName = basepath.Substring(pos + 1);
                         try
                         {
-                            targetFolder = pst.CreatePredefinedFolder(rootName, default(StandardIpmFolder));
+                            targetFolder = pst.CreatePredefinedFolder(rootName, StandardIpmFolder.Inbox);
                         }
                         catch
                         {
-                            targetFolder = pst.GetPredefinedFolder(default(StandardIpmFolder));
+                            targetFolder = pst.GetPredefinedFolder(StandardIpmFolder.Inbox);
                         }
                     }
                     else
                     {
-                        targetFolder = pst.CreatePredefinedFolder("Inbox", default(StandardIpmFolder));
+                        targetFolder = pst.CreatePredefinedFolder("Inbox", StandardIpmFolder.Inbox);
                     }
 
                     // The part of the file path below basepath becomes nested PST folders, e.g.
